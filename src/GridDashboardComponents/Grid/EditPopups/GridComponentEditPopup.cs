@@ -1,0 +1,11 @@
+using Microsoft.AspNetCore.Components;
+
+namespace Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Grid.EditPopups
+{
+    /// <summary>
+    /// Declares no members of its own; anything it has comes from SilverSolutionComponentBase.
+    /// </summary>
+    public class GridComponentEditPopup : SilverSolutionComponentBase
+    {
+    }
+}
