@@ -1,8 +1,3 @@
-using System.ComponentModel.DataAnnotations;
-using Microsoft.AspNetCore.Components.Forms;
-using Newtonsoft.Json;
-using Silver.Blazor.Editor.Shared.Grid.ItemEditing.ItemStyleEdit;
-using Silver.Models.Dashboard.Enums.UI;
 using Silver.Models.Dashboard.Grid;
 
 namespace Silver.Blazor.Editor.Data;

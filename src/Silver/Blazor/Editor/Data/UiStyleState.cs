@@ -1,4 +1,3 @@
-using Silver.Blazor.Editor.Shared.Grid.ItemEditing.ItemStyleEdit;
 using Silver.Models.Dashboard.Grid;
 
 namespace Silver.Blazor.Editor.Data;

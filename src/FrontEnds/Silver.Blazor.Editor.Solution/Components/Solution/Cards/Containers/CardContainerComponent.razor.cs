@@ -1,10 +1,7 @@
 using Microsoft.AspNetCore.Components;
-using Silver.Blazor.Editor.Components.Solution.Base;
+using Microsoft.AspNetCore.Components.Web;
 using Silver.Blazor.Editor.Components.Solution.Cards.Controls;
 using Silver.Blazor.Editor.Components.Solution.Cards.Utils;
-using Silver.Common.Utils.Extensions;
-using Silver.Configuration;
-using Silver.Models.EditModel;
 using Silver.Models.Template;
 using Silver.Services;
 using Silver.Services.EditorServices;

@@ -2,7 +2,6 @@ using Microsoft.AspNetCore.Components;
 using Silver.Blazor.ExtendedServices;
 using Silver.Models;
 using Silver.Services;
-using Silver.Models.CssModel;
 using Silver.BusinessEntities;
 using Silver.BusinessControllers;
 using Silver.Models.EditModel.BusinessEntity;
@@ -10,9 +9,7 @@ using Silver.Models.EditModel.Controller;
 using Silver.Models.EditModel.SilverBusinessEntity;
 using Silver.Models.SearchModels;
 using Silver.Services.EditorServices;
-using Silver.Models.EditModel;
 using Silver.Models.Template;
-using Silver.Services.SysAdmin;
 using Blazored.Toast.Services;
 
 namespace Silver.Blazor.Editor.Components.Solution.Cards.Containers;

@@ -9,15 +9,12 @@ namespace Silver.Blazor.Editor.Components.Solution.Cards.Controls
     using System.Collections.Generic;
     using Silver.Models.Template;
     using Microsoft.AspNetCore.Components.Web;
-    using Entities;
-    using Silver.Blazor.Components;
     using Silver.Blazor.Components.CardViews;
     using Silver.Blazor.Editor.Components.Solution.Cards.Containers;
     using Silver.Blazor.Editor.Components.Solution.Cards.Utils;
     using Syncfusion.Blazor.Popups;
     using global::Silver.Models.EditModel;
     using Silver.Models.EditModel.BusinessEntity;
-    using Silver.Models.EditModel.TemplateEditModel.CardEdit;
 
     /// <summary>
     /// Editor view of one card control: renders it by its concrete kind, wraps it in a clickable,

@@ -4,7 +4,6 @@ namespace Silver.Blazor.Editor.Components.Solution.Cards.Controls
     using System.Linq.Expressions;
     using Microsoft.AspNetCore.Components;
     using Microsoft.AspNetCore.Components.Rendering;
-    using Silver.Blazor.Components;
     using Silver.Blazor.Editor.Components.Solution.Cards.Utils;
     using Silver.Models.EditModel.BusinessEntity;
     using Silver.Models.Template;

@@ -1,11 +1,9 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using Silver.Models.EditModel;
 using Silver.Models.EditModel.BusinessEntity;
 using Silver.Models.EditModel.Controller;
 using Silver.Models.EditModel.SilverBusinessEntity;
 using Silver.Services.EditorServices;
-using Silver.Services.HubServices;
 using System.Linq.Expressions;
 using Syncfusion.Blazor.DropDowns;
 using System;

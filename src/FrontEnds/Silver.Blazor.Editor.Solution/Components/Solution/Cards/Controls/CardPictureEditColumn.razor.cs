@@ -1,14 +1,12 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
-using Silver.Blazor.Editor.Components.Shared;
 using Silver.Blazor.Editor.Components.Solution.Cards.Utils;
 using Silver.Models.EditModel.BusinessEntity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using Silver.Blazor.Controllers;
 using Silver.Blazor.Editor.Components.Solution.BusinessEntityComp;
 using Blazored.Toast;
 using Silver.Models.ViewModels;

@@ -1,8 +1,6 @@
-using Silver.Models.EditModel.TemplateEditModels;
 using Silver.Models.EditModel.BusinessEntity;
 using Silver.Models.Template;
 using Silver.Services.EditorServices;
-using Silver.Services.GeneralServices;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Newtonsoft.Json;
@@ -13,7 +11,6 @@ using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.Navigations;
 
 using Silver.Blazor.Editor.Components.Solution.Cards.Utils;
-using Syncfusion.Blazor.Grids;
 
 namespace Silver.Blazor.Editor.Components.Solution.Cards.Controls;
 

@@ -2,13 +2,10 @@ using System.Collections.Generic;
 using Microsoft.AspNetCore.Components;
 using Silver.BusinessControllers;
 using Silver.BusinessEntities;
-using Silver.Models.Application;
 using Silver.Models.EditModel.BusinessEntity;
-using Silver.Models.EditModel.TemplateEditModels;
 using Silver.Models.Template;
 using Silver.Models.ViewModels;
 using Silver.Services.EditorServices;
-using Silver.Services.GeneralServices;
 using Syncfusion.Blazor.DropDowns;
 using SubControllerCard = Silver.Models.Template.SubControllerCard;
 

@@ -1,14 +1,11 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
-using Silver.Blazor.Core.Modals;
 using Silver.Blazor.Editor.Components.General.IconPicker;
 using Silver.Blazor.Editor.Components.Solution.Cards.Utils;
 using Silver.Models.EditModel.BusinessEntity;
 using Silver.Models.Template;
 using Silver.Services.EditorServices;
-using Silver.Services.EditorServices.Application;
-using Silver.Services.EditorServices.EditArea;
 using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.Navigations;
 using System;

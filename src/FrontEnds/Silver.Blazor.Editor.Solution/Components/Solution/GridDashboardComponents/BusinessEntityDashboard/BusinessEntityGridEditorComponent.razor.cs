@@ -6,7 +6,6 @@ using Silver.Blazor.Editor.Components.General.StateMethodButtons;
 using Silver.Blazor.Editor.Components.General.UiEditor;
 using Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Grid;
 using Silver.Blazor.Editor.Data;
-using Silver.Blazor.Editor.Router;
 using Silver.Models.Dashboard.Grid;
 using Silver.Models.EditModel.BusinessEntity;
 using Silver.Services;

@@ -2,7 +2,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Silver.Blazor.Editor.Data;
 using Silver.Models.Dashboard.Grid;
-using Silver.Models.Dashboard.ToolBar;
 using System;
 
 namespace Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Grid {

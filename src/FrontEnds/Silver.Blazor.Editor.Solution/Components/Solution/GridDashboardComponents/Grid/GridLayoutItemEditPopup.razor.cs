@@ -1,27 +1,13 @@
 using Microsoft.AspNetCore.Components;
-using Silver.Blazor.Core;
 using Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Grid.EditPopups;
 using Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Grid.EditPopups.Charts;
-using Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Managers;
-using Silver.Blazor.Editor.Components.UIPopups.ActionsPopups;
-using Silver.Blazor.Editor.Entities;
-using Silver.Blazor.Editor.Models.Configurations;
-using Silver.Blazor.Editor.Pages.Controller.Action;
 using Silver.Services.EditorServices;
-using Silver.Blazor.Entities;
 using Silver.Models;
 using Silver.Models.Actions;
 using Silver.Models.Dashboard.Grid;
-using Silver.Models.DataEntryResults;
-using Silver.Models.Dtos;
-using Silver.Models.EditModel;
 using Silver.Models.EditModel.Controller;
-using Silver.Models.EditModel.EntityItems;
 using Silver.Models.Enums;
-using Silver.Models.Rules;
 using Silver.Services;
-using Silver.Services.Projects.Version;
-using Silver.Validations;
 using Syncfusion.Blazor.Popups;
 
 namespace Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Grid;

@@ -219,7 +219,7 @@ namespace Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Grid
             // Without an entity name the previous controller model is kept rather than cleared.
             if (!string.IsNullOrEmpty(BusinessEntityName))
             {
-                BCE = controllerEs.GetController(base.Solution, BusinessEntityName);
+                BCE = controllerEs.GetControllersList(base.Solution).FirstOrDefault(c => c.SilverBusinessEntity?.BusinessEntityName == BusinessEntityName);
             }
             // Layout is read unguarded here and in rendering, so it must be supplied.
             layoutTypeName = Layout.LayoutTypeName;

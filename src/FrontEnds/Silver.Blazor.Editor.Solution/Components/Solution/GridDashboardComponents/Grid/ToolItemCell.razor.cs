@@ -1,14 +1,12 @@
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using Silver.Blazor.Core.Components.SolutionComponent;
 using Silver.Blazor.Editor.Components.General.UiEditor;
 using Silver.Models.Actions;
 using Silver.Models.Dashboard.Grid;
 using Silver.Models.Template;
 using Syncfusion.Blazor;
 using Syncfusion.Blazor.Popups;
-using Syncfusion.Blazor.RichTextEditor;
 using MouseEventArgs = Microsoft.AspNetCore.Components.Web.MouseEventArgs;
 using BeforeCloseEventArgs = Syncfusion.Blazor.Popups.BeforeCloseEventArgs;
 

@@ -4,11 +4,9 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Syncfusion.Blazor;
 using Silver.BusinessEntities;
-using Silver.Blazor.Core.Components.SolutionComponent;
 using Silver.Models;
 using Silver.Models.Actions;
 using Silver.Models.Template;
-using Silver.Models.Template.LocalVariable;
 using Silver.Models.Dashboard.Grid;
 
 namespace Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Grid;

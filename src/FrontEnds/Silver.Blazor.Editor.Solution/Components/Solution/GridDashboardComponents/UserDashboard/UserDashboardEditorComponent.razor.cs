@@ -5,13 +5,9 @@ using Microsoft.JSInterop;
 using Newtonsoft.Json;
 
 using Silver.Blazor.BlazorExtensions;
-using Silver.Blazor.Core;
 using Silver.Blazor.Editor.Data;
-using Silver.Core;
 using Silver.Models;
 using Silver.Models.Actions;
-using Silver.Models.Actions.Entities;
-using Silver.Models.Classes;
 using Silver.Models.Dashboard.Grid;
 using Silver.Services;
 using Silver.Services.EditorServices;

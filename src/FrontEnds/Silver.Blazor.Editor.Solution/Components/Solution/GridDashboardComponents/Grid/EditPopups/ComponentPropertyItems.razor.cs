@@ -6,13 +6,8 @@ using System;
 using Silver.Models;
 using System.Collections.Generic;
 using Silver.Services.EditorServices;
-using Silver.Models.SilverComponents.StaticComponents;
-using Silver.Models.SilverModels;
 using Silver.Models.Template;
-using Silver.Models.Template.LocalVariable;
 using System.Linq;
-using Silver.Blazor.Core.Components.SolutionComponent;
-using Silver.Blazor.Models;
 using Silver.Blazor.Editor.Components.General;
 using Silver.Blazor.Editor.Components.General.SilverVariable;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Silver.Blazor.Models;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Silver.Models.Dashboard.Grid;

@@ -2,7 +2,6 @@ using Silver.Models.Dashboard.Grid;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Silver.Models.Actions;
-using Silver.Blazor.Editor.Models;
 using Silver.Blazor.Editor.Components.General;
 using Silver.Blazor.Editor.Components.Actions.MethodCallerActions;
 

@@ -3,7 +3,6 @@ using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Silver.Models.Dashboard.Grid;
-using Silver.Models.SilverModels;
 using Silver.Blazor.Editor.Components.General;
 using Silver.Blazor.Editor.Components.General.SilverVariable;
 using Syncfusion.Blazor.Buttons;

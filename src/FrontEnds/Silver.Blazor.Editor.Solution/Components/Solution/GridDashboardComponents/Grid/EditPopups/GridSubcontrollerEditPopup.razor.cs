@@ -4,7 +4,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using Silver.Models.Dashboard;
 using Silver.Models.Dashboard.Grid;
 using Silver.Models.EditModel.Controller;
 using Syncfusion.Blazor.DropDowns;

@@ -85,9 +85,9 @@ namespace Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Grid.
             builder.OpenElement(17, "div");
             builder.AddAttribute(18, "class", "d-flex align-items-center");
             builder.OpenComponent<CardDropDownComponent>(19);
-            // The card templates are scoped to the cascaded business entity's Name; a missing BSE
-            // cascade throws at this point.
-            builder.AddComponentParameter(20, "BusinessEntityName", BSE.Name);
+            // The card templates are scoped to the cascaded business entity's Name; with no BSE
+            // cascaded (user dashboards), to the entity of the chosen return value.
+            builder.AddComponentParameter(20, "BusinessEntityName", BSE?.Name ?? ReturnVariables.FirstOrDefault(av => av.ID == UserDashboardBusinessEntity.Source)?.BusinessEntityName);
             builder.AddComponentParameter(21, "Value", UserDashboardBusinessEntity.TemplateID);
             builder.AddComponentParameter(22, "ValueChanged", EventCallback.Factory.Create<string>(this,
                 value => UserDashboardBusinessEntity.TemplateID = value));

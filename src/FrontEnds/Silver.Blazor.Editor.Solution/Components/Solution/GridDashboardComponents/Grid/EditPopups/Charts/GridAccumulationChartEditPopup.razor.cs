@@ -381,7 +381,7 @@ public class GridAccumulationChartEditPopup : SilverSolutionComponentBase
             var be = businessEntityEs.Get(Solution, av.BusinessEntityName);
             // Flattens the property names of every base entity into one list. If two base entities
             // share a property name, that name appears twice in the dropdown.
-            return be.BaseEntity.SelectMany(x => x.Property.Select(c => c.Name)).ToList();
+            return be.BaseEntities.SelectMany(x => x.Properties.Property.Select(c => c.Name)).ToList();
         }
         else
         {

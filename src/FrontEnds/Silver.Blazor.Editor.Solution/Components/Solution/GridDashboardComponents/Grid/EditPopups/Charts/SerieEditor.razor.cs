@@ -94,8 +94,8 @@ namespace Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Grid.
 
                 // Property names from every base entity are flattened into one list, so a name
                 // shared by two entities appears twice.
-                var columns = be.BaseEntity
-                    .SelectMany(x => x.Property.Select(c => c.Name));
+                var columns = be.BaseEntities
+                    .SelectMany(x => x.Properties.Property.Select(c => c.Name));
 
                 return columns.ToList();
             }

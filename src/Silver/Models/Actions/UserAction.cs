@@ -1,0 +1,8 @@
+namespace Silver.Models.Actions;
+
+/// <summary>
+/// An action a user starts from a button.
+/// </summary>
+public class UserAction : BaseAction
+{
+}

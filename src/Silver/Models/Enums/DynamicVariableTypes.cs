@@ -1,0 +1,7 @@
+namespace Silver.Models.Enums;
+
+public enum DynamicVariableTypes
+{
+    Embedded,
+    HtmlAndDynamicVariables
+}

@@ -1,0 +1,6 @@
+namespace Silver.Models;
+
+public enum SilverParameterType
+{
+    Text
+}

@@ -1,0 +1,9 @@
+namespace Silver.Models.Template;
+
+public enum CardPasteTypes
+{
+    Child,
+    Before,
+    After,
+    Replace
+}

@@ -1,0 +1,6 @@
+namespace Silver.Models.Template;
+
+public interface ILinkControl
+{
+    string Url { get; set; }
+}

@@ -1,0 +1,7 @@
+namespace Silver.Models.Template;
+
+public enum TemplateCardType
+{
+    Container,
+    Html
+}

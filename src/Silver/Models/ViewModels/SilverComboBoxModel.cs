@@ -1,0 +1,8 @@
+namespace Silver.Models.ViewModels;
+
+public class SilverComboBoxModel
+{
+    public string Text { get; set; }
+
+    public string StringValue { get; set; }
+}
