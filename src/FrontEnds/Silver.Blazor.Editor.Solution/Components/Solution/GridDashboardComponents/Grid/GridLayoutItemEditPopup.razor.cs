@@ -242,9 +242,9 @@ public class GridLayoutItemEditPopup : SilverSolutionComponentBase
                                 __builder5.CloseComponent();
                                 break;
 
-                            // This editor receives no item parameter.
                             case GridComponentItem _componentItem:
                                 __builder5.OpenComponent<Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Grid.EditPopups.GridComponentEditPopup>(108);
+                                __builder5.AddComponentParameter(121, "ComponentItem", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(_componentItem));
                                 __builder5.CloseComponent();
                                 break;
 
