@@ -21,6 +21,12 @@ export function menu(key, selector, callback) {
     });
 }
 
+// Shows a dialog (modal) or a popover in the top layer. Escape is left to the component.
+export function top(el, modal) {
+    el.addEventListener('cancel', e => e.preventDefault());
+    modal ? el.showModal() : el.showPopover();
+}
+
 // Drags the bars of one splitter; reports the two panes' pixel sizes when the mouse is released.
 export function splitter(el, callback) {
     el.addEventListener('mousedown', e => {
