@@ -1,16 +1,25 @@
+using Newtonsoft.Json;
 using Silver.Models.Dashboard.Grid;
 using Silver.Models.Template;
+using Silver.Services;
 
 namespace Silver.Blazor.Editor.Components.Pages;
 
 public static class DashboardLayouts
 {
     /// <summary>
-    /// The stored layout with this id, or a new one under it with one column and one row.
+    /// A copy of the stored layout with this id (Save As re-identifies the edited layout, and the
+    /// stored one must stay as it was), or a new one under it with one column and one row.
     /// </summary>
     public static GridLayoutModel StoredOrNew(List<GridLayoutModel> layouts, string id)
     {
-        return layouts?.FirstOrDefault(x => x.Id == id) ?? new GridLayoutModel
+        var stored = layouts?.FirstOrDefault(x => x.Id == id);
+        if (stored != null)
+        {
+            var json = JsonConvert.SerializeObject(stored, typeof(GridLayoutModel), SolutionService.JsonSettings);
+            return JsonConvert.DeserializeObject<GridLayoutModel>(json, SolutionService.JsonSettings);
+        }
+        return new GridLayoutModel
         {
             Id = id,
             Columns = [NewTrack()],
