@@ -117,6 +117,9 @@ public class SolutionService : ISolutionService
             File.Move(temp, file, true);
         }
 
+        // The solution holds what was saved, not the objects an editor goes on changing: a later
+        // Save As that re-identifies the edited layout leaves the stored one as it was.
+        solution.SolutionConfigurations = JsonConvert.DeserializeObject<Solution>(json, JsonSettings).SolutionConfigurations;
         CurrentSolution = solution;
     }
 

@@ -178,9 +178,6 @@ namespace Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.UserD
                 else
                 {
                     nameError = "";
-                    // The solution stores a copy, so a later Save As, which re-identifies the
-                    // edited layout, leaves the stored one as it was.
-                    var storedLayout = JsonConvert.DeserializeObject<GridLayoutModel>(JsonConvert.SerializeObject(GridEditState.GridLayout, typeof(GridLayoutModel), SolutionService.JsonSettings), SolutionService.JsonSettings);
                     if (solutionConfiguration.UserDashboardLayouts.Any(x => x.Id == GridEditState.GridLayout.Id))
                     {
                         // The saved entry is replaced at the same position so the dashboard order
@@ -188,11 +185,11 @@ namespace Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.UserD
                         var dashboard = solutionConfiguration.UserDashboardLayouts.FirstOrDefault(x => x.Id == GridEditState.GridLayout.Id);
                         var index = solutionConfiguration.UserDashboardLayouts.IndexOf(dashboard);
                         solutionConfiguration.UserDashboardLayouts.Remove(dashboard);
-                        solutionConfiguration.UserDashboardLayouts.Insert(index, storedLayout);
+                        solutionConfiguration.UserDashboardLayouts.Insert(index, GridEditState.GridLayout);
                     }
                     else if (!solutionConfiguration.UserDashboardLayouts.Any(x => x.Id == GridEditState.GridLayout.Id))
                     {
-                        solutionConfiguration.UserDashboardLayouts.Add(storedLayout);
+                        solutionConfiguration.UserDashboardLayouts.Add(GridEditState.GridLayout);
                     }
                     solutionService.SaveSolutionConfigurations(Solution, solutionConfiguration);
                     toastService.ShowSuccess("Dashboard Saved Successfuly");
