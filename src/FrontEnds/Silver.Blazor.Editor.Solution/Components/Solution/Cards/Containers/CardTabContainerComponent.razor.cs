@@ -42,13 +42,13 @@ namespace Silver.Blazor.Editor.Components.Solution.Cards.Containers
         }
 
         /// <summary>
-        /// The service raises the deselect event for every control, so only a matching id
-        /// re-renders this tab set; InvokeAsync is used because the event may fire off the render
-        /// thread.
+        /// The service raises the deselect event for every control, so only the id of this tab set
+        /// or of one of its tabs (whose header shows the selection) re-renders it; InvokeAsync is
+        /// used because the event may fire off the render thread.
         /// </summary>
         private void OnEditCardDeselect(string id)
         {
-            if (id == TabsContainer.ControlId.ToString())
+            if (id == TabsContainer.ControlId.ToString() || TabsContainer.Controls.Any(x => x.ControlId.ToString() == id))
             {
                 Console.WriteLine("TabsContainer Deselected");
                 InvokeAsync(StateHasChanged);
