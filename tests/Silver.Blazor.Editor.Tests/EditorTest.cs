@@ -1,0 +1,143 @@
+using System.Reflection;
+using AngleSharp.Dom;
+using Bunit;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using Silver.Blazor.Editor.Components.Pages;
+using Silver.Blazor.Editor.Components.Solution.Cards.Containers;
+using Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.BusinessEntityDashboard;
+using Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Grid;
+using Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.UserDashboard;
+using Silver.Blazor.Editor.Data;
+using Silver.Models.Dashboard.Grid;
+using Silver.Models;
+using Silver.Models.Template;
+using Silver.Services;
+using Syncfusion.Blazor.Navigations;
+
+namespace Silver.Blazor.Editor.Tests;
+
+/// <summary>
+/// The program's services over a copy of the demo solution in a temporary folder, with the
+/// solution loaded as the pages load it.
+/// </summary>
+public abstract class EditorTest : BunitContext
+{
+    private readonly string folder = Path.Combine(Path.GetTempPath(), "silver-tests-" + Guid.NewGuid().ToString("N"));
+    private readonly IConfiguration configuration;
+
+    protected EditorTest()
+    {
+        Directory.CreateDirectory(folder);
+        File.Copy(Path.Combine(AppContext.BaseDirectory, "Data", "demo.json"), Path.Combine(folder, "demo.json"));
+        configuration = new ConfigurationBuilder()
+            .AddInMemoryCollection(new Dictionary<string, string> { ["Silver:SolutionsPath"] = folder })
+            .Build();
+        JSInterop.Mode = JSRuntimeMode.Loose;
+        Services.AddSingleton(configuration);
+        Services.AddSilverEditor();
+        Solution = Services.GetRequiredService<ISolutionService>().GetSolution("demo");
+    }
+
+    protected Solution Solution { get; }
+
+    protected SolutionConfigurations Configurations => Solution.SolutionConfigurations;
+
+    /// <summary>
+    /// What the store holds, read through a fresh service.
+    /// </summary>
+    protected SolutionConfigurations Stored() => new SolutionService(configuration).GetSolution("demo").SolutionConfigurations;
+
+    protected BeCard Card(string name) => Configurations.BusinessEntityCards.Single(x => x.Name == name);
+
+    /// <summary>
+    /// The card designer as the cards page shows it: Add/Update stores the card and saves.
+    /// </summary>
+    protected IRenderedComponent<CardEditComponent> RenderCard(BeCard card) => Render<CardEditComponent>(p => p
+        .AddCascadingValue(Solution)
+        .AddCascadingValue("SolutionConfigurations", Configurations)
+        .Add(x => x.SelectedCard, card)
+        .Add(x => x.OnCardUpsert, Upsert));
+
+    private void Upsert(BeCard card)
+    {
+        var cards = Configurations.BusinessEntityCards;
+        var index = cards.FindIndex(x => x.ControlId == card.ControlId);
+        if (index >= 0) cards[index] = card; else cards.Add(card);
+        Services.GetRequiredService<ISolutionService>().SaveSolutionConfigurations(Solution);
+    }
+
+    protected NavigationManager Navigation => Services.GetRequiredService<NavigationManager>();
+
+    protected List<GridLayoutModel> Layouts(bool user, SolutionConfigurations configurations) =>
+        user ? configurations.UserDashboardLayouts : configurations.BusinessEntityGridLayouts;
+
+    /// <summary>
+    /// A dashboard editor as its page shows it: the stored layout with this id, or a new one.
+    /// </summary>
+    protected IRenderedComponent<IComponent> RenderDashboard(bool user, string id)
+    {
+        var layout = DashboardLayouts.StoredOrNew(Layouts(user, Configurations), id);
+        var state = new GridEditState(layout);
+        if (user)
+        {
+            return Render<UserDashboardEditorComponent>(p => p.AddCascadingValue(Solution)
+                .Add(x => x.UserGridLayout, layout).Add(x => x.GridEditState, state));
+        }
+        return Render<BusinessEntityGridEditorComponent>(p => p.AddCascadingValue(Solution)
+            .Add(x => x.GridLayout, layout).Add(x => x.GridEditState, state)
+            .Add(x => x.BSEList, Configurations.BusinessEntities.Select(x => x.Name).ToList()));
+    }
+
+    protected static IRenderedComponent<LayoutItemComponent> Tile(IRenderedComponent<IComponent> cut, string id) =>
+        cut.FindComponents<LayoutItemComponent>().Single(x => x.Instance.Layout.Id == id);
+
+    /// <summary>
+    /// The mesh cell of this 1-based column and row.
+    /// </summary>
+    protected static IElement Cell(IRenderedComponent<IComponent> cut, int column, int row) =>
+        cut.FindAll(".mesh-item").Single(x => Placement(x).Contains($"grid-row-start:{row};") && Placement(x).Contains($"grid-column-start:{column};"));
+
+    protected static string Placement(IElement element) => string.Concat(element.GetAttribute("style").Where(x => !char.IsWhiteSpace(x)));
+
+    protected static string Id(int n) => $"00000000-0000-0000-0000-{n:D12}";
+
+    protected static IElement ById(IRenderedComponent<IComponent> cut, string id) => cut.Find($"[id='{id}']");
+
+    protected static IElement Button(IRenderedComponent<IComponent> cut, string text) =>
+        cut.FindAll("button").First(x => x.TextContent.Trim() == text);
+
+    /// <summary>
+    /// Calls the .NET callback that the stand-in handed to its script function in the last call
+    /// whose arguments match, as the script does on a browser event.
+    /// </summary>
+    protected void CallBack(IRenderedComponent<IComponent> cut, string function, Func<IReadOnlyList<object>, bool> match, params double[] args)
+    {
+        var reference = JSInterop.Invocations.Last(x => x.Identifier == function && match(x.Arguments)).Arguments[^1];
+        var callback = reference.GetType().GetProperty("Value").GetValue(reference);
+        cut.InvokeAsync(() => (Task)callback.GetType().GetMethod("Call").Invoke(callback, [args])).Wait();
+    }
+
+    /// <summary>
+    /// Right-clicks the element with this id (the menu's target) and clicks the item with this text.
+    /// </summary>
+    protected void ChooseMenuItem(IRenderedComponent<IComponent> cut, string id, string text)
+    {
+        CallBack(cut, "menu", x => (string)x[1] == "#" + id, 10, 10);
+        var menu = cut.FindComponents<SfContextMenu<MenuItem>>().Single(x => x.Instance.Target == "#" + id);
+        menu.FindAll("ul.sfs-menu li").First(x => ItemText(x) == text).Click();
+    }
+
+    /// <summary>
+    /// The item's own text: its template's span, or else its text beside the icon.
+    /// </summary>
+    private static string ItemText(IElement item) =>
+        (item.QuerySelector("span")?.TextContent ?? string.Concat(item.ChildNodes.OfType<IText>().Select(x => x.Data))).Trim();
+
+    protected override void Dispose(bool disposing)
+    {
+        base.Dispose(disposing);
+        try { Directory.Delete(folder, true); } catch (IOException) { }
+    }
+}
