@@ -1,5 +1,6 @@
 using Bunit;
 using Silver.Blazor.Components.CardViews;
+using Silver.Blazor.Components.General;
 using Silver.Blazor.Editor.Components.Solution.BusinessEntityComp;
 using Silver.Blazor.Editor.Components.Solution.Cards.CardsList;
 using Silver.Blazor.Editor.Components.Solution.Cards.Controls;
@@ -199,9 +200,11 @@ public class CardDesignerJobTests : EditorTest
         var suggestions = editor.Find("select");
         suggestions.Change(suggestions.QuerySelectorAll("option").Single(x => x.TextContent == "<Component-CustomerBadge>").GetAttribute("value"));
 
-        Assert.Contains("<p class=\"city\">Manchester</p>", cut.Markup);
-        Assert.Contains("Component CustomerBadge", cut.Markup);
-        Assert.EndsWith("<Component-CustomerBadge Customer=\"value\"  />", Card("Customer HTML card").HtmlContent);
+        var rendered = cut.FindComponent<DynamicHtmlViewer>().Markup;
+        Assert.Contains("<p class=\"city\">Manchester</p>", rendered);
+        Assert.Contains("Component CustomerBadge", rendered);
+        Button(cut, "Update").Click();
+        Assert.Equal("<p class=\"city\">{{Customer.City}}</p><Component-CustomerBadge Customer=\"value\"  />", Stored().BusinessEntityCards[1].HtmlContent);
     }
 
     [Fact]

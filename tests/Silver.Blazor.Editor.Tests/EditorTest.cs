@@ -1,4 +1,3 @@
-using System.Reflection;
 using AngleSharp.Dom;
 using Bunit;
 using Microsoft.AspNetCore.Components;
@@ -70,7 +69,7 @@ public abstract class EditorTest : BunitContext
 
     protected NavigationManager Navigation => Services.GetRequiredService<NavigationManager>();
 
-    protected List<GridLayoutModel> Layouts(bool user, SolutionConfigurations configurations) =>
+    protected static List<GridLayoutModel> Layouts(bool user, SolutionConfigurations configurations) =>
         user ? configurations.UserDashboardLayouts : configurations.BusinessEntityGridLayouts;
 
     /// <summary>
