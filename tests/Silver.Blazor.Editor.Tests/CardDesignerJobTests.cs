@@ -3,6 +3,7 @@ using Silver.Blazor.Components.CardViews;
 using Silver.Blazor.Components.General;
 using Silver.Blazor.Editor.Components.Solution.BusinessEntityComp;
 using Silver.Blazor.Editor.Components.Solution.Cards.CardsList;
+using Silver.Blazor.Editor.Components.Solution.Cards.Containers;
 using Silver.Blazor.Editor.Components.Solution.Cards.Controls;
 using Silver.Blazor.Editor.Components.Solution.Cards.Utils;
 using Silver.Blazor.Editor.Components.General.SilverVariable;
@@ -21,7 +22,7 @@ public class CardDesignerJobTests : EditorTest
     [Fact]
     public void Job01_header_adds_a_new_card_with_its_entity_controller_and_sample_record()
     {
-        var cut = RenderCard(new BeCard());
+        var cut = RenderCard(null);
         cut.FindComponent<SfTextBox>().Find("input").Input("Order card");
         cut.FindComponent<BusinessEntityDropDownComponent>().Find("select").Change("Order");
 
@@ -36,8 +37,8 @@ public class CardDesignerJobTests : EditorTest
     [Fact]
     public void Job02_container_menu_edits_placeholder_direction_and_position()
     {
-        var card = Card("Customer card");
-        var cut = RenderCard(card);
+        var cut = RenderCard(1);
+        var card = cut.Instance.SelectedCard;
         ChooseMenuItem(cut, Id(18), "Add Container");
         var added = ((ICardContainer)card.Controls[3]).Controls.Last().ControlId.ToString();
 
@@ -57,7 +58,7 @@ public class CardDesignerJobTests : EditorTest
     [Fact]
     public void Job03_copied_control_is_pasted_into_another_container_and_saved()
     {
-        var cut = RenderCard(Card("Customer card"));
+        var cut = RenderCard(1);
         ChooseMenuItem(cut, Id(5), "Copy");
         ChooseMenuItem(cut, Id(18), "Paste");
 
@@ -72,7 +73,7 @@ public class CardDesignerJobTests : EditorTest
     [Fact]
     public void Job04_control_dropped_on_a_container_moves_into_it()
     {
-        var cut = RenderCard(Card("Customer card"));
+        var cut = RenderCard(1);
         ById(cut, Id(5)).DragStart();
         ById(cut, Id(18)).Drop();
 
@@ -90,8 +91,8 @@ public class CardDesignerJobTests : EditorTest
     [InlineData("Add Rating", "Rating")]
     public void Job05_palette_button_turns_the_placeholder_into_its_control(string button, string shown)
     {
-        var card = Card("Customer card");
-        var cut = RenderCard(card);
+        var cut = RenderCard(1);
+        var card = cut.Instance.SelectedCard;
         ChooseMenuItem(cut, Id(18), "Add Control");
         var placeholder = ((ICardContainer)card.Controls[3]).Controls.Last().ControlId.ToString();
 
@@ -107,10 +108,10 @@ public class CardDesignerJobTests : EditorTest
     [InlineData(20, "Include Edit buttons")]
     [InlineData(13, "Orientation")]
     [InlineData(17, "Customer since the first order.")]
-    [InlineData(2, "Font weight", Skip = "product fault: a click on a nested container selects the root card (CardContainerComponent.razor writes @onclick:stoppropagation, not :stopPropagation)")]
+    [InlineData(2, "value=\"gap-3\"", Skip = "product fault: a click on a nested container selects the root card (CardContainerComponent.razor writes @onclick:stoppropagation, not :stopPropagation)")]
     public void Job06_settings_column_shows_the_panel_of_the_clicked_element(int id, string shown)
     {
-        var cut = RenderCard(Card("Customer card"));
+        var cut = RenderCard(1);
         ById(cut, Id(id)).Click();
 
         Assert.Contains(shown, cut.FindComponent<CardEditorColumn>().Markup);
@@ -119,7 +120,7 @@ public class CardDesignerJobTests : EditorTest
     [Fact]
     public void Job07_styling_panel_sets_font_weight_and_folds_its_sections()
     {
-        var cut = RenderCard(Card("Customer card"));
+        var cut = RenderCard(1);
         ById(cut, Id(4)).Click();
         var styling = cut.FindComponent<StylingComponent>();
 
@@ -140,7 +141,7 @@ public class CardDesignerJobTests : EditorTest
     [InlineData(100, 200, "33.3333", "66.6667")]
     public void Job08_splitter_drag_stores_both_sides_as_shares_of_100(double a, double b, string shareA, string shareB)
     {
-        var cut = RenderCard(Card("Customer card"));
+        var cut = RenderCard(1);
         var splitter = cut.FindComponents<SfSplitter>().Single(x => x.Instance.ID == Id(13));
         Assert.Contains("sfs-Horizontal", splitter.Find("div").ClassName);
 
@@ -157,7 +158,7 @@ public class CardDesignerJobTests : EditorTest
     [Fact]
     public void Job09_tab_header_click_selects_the_tab_and_menu_adds_a_tab()
     {
-        var cut = RenderCard(Card("Customer card"));
+        var cut = RenderCard(1);
         var tabs = ById(cut, Id(6));
         Assert.Contains("fas fa-list", tabs.QuerySelectorAll(".sfs-tab-head")[1].InnerHtml);
 
@@ -169,12 +170,12 @@ public class CardDesignerJobTests : EditorTest
         Assert.Equal(["Details", "Orders", "Tab"], ById(cut, Id(6)).QuerySelectorAll(".sfs-tab-head").Select(x => x.TextContent.Trim()));
     }
 
-    [Fact(Skip = "product fault: the card tree is not re-rendered when the card changes (Decision 12), so an element dragged from the tree into a designer container still shows under its old parent in the tree")]
+    [Fact(Skip = "product fault: the cards page does not re-render its card tree (CardListViewComponent) when the card changes (Decision 12), so an element dragged from the tree into a designer container still shows under its old parent in the tree")]
     public void Job10_tree_selects_folds_and_drags_elements_into_the_designer()
     {
-        var card = Card("Customer card");
-        var designer = RenderCard(card);
-        var tree = Render<CardListViewComponent>(p => p.AddCascadingValue(Solution).Add(x => x.Control, card));
+        var page = RenderCardsPage(1);
+        var designer = page.FindComponent<CardEditComponent>();
+        var tree = page.FindComponent<CardListViewComponent>();
 
         TreeItem(tree, "Property: Email").Click();
         Assert.Contains("puls-border", ById(designer, Id(5)).ClassName);
@@ -192,7 +193,7 @@ public class CardDesignerJobTests : EditorTest
     [Fact]
     public void Job11_html_card_renders_the_edited_html_with_values_css_and_suggestions()
     {
-        var cut = RenderCard(Card("Customer HTML card"));
+        var cut = RenderCard(21);
         Assert.Contains(".customer-name { color: #0d6efd; }", cut.Find("style").TextContent);
 
         var editor = cut.FindComponent<SilverDynamicVariableInput>();
@@ -210,7 +211,7 @@ public class CardDesignerJobTests : EditorTest
     [Fact]
     public void Job12_preview_shows_the_chosen_sample_record()
     {
-        var cut = RenderCard(Card("Customer card"));
+        var cut = RenderCard(1);
         Assert.Contains("Ada Lovelace", cut.FindComponent<CardView>().Markup);
 
         cut.Find("button[title='Sample record']").Click();

@@ -1,6 +1,6 @@
 using Bunit;
 using Silver.Blazor.Components.General.Dashboard;
-using Silver.Blazor.Editor.Components.Solution.Controllers.DashboardComponent;
+using Silver.Blazor.Editor.Components.Pages;
 using Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Grid;
 using Silver.Models.Dashboard.Grid;
 using Syncfusion.Blazor.Inputs;
@@ -87,7 +87,7 @@ public class DashboardJobTests : EditorTest
         Assert.Equal(["Sales", "Orders"], stored.ChartSeries);
     }
 
-    [Theory(Skip = "product fault: the dashboard pages hand the editor the stored layout itself (DashboardLayouts.StoredOrNew), and Save As renames and re-ids that object before adding it, so the original dashboard is lost and the copy is stored twice")]
+    [Theory(Skip = "product fault: UserDashboardPage and BusinessDashboardPage hand the editor the layout object held in the solution (DashboardLayouts.StoredOrNew); Save As renames and re-ids that object and adds it again, so the original is lost and the copy is stored twice")]
     [InlineData(true, "ud-sales", "Sales overview", "UserDashboard")]
     [InlineData(false, "bd-customer", "Customer dashboard", "BusinessDashboard")]
     public void Job16_save_as_stores_a_copy_under_a_new_id_and_opens_it(bool user, string id, string name, string route)
@@ -110,7 +110,7 @@ public class DashboardJobTests : EditorTest
     public void Job17_list_previews_opens_and_deletes_after_confirmation()
     {
         var dialogs = Render<SfDialogProvider>();
-        var cut = Render<UserDashboardTabComponent>(p => p.AddCascadingValue(Solution).Add(x => x.Uri, "/Editor/demo/UserDashboards"));
+        var cut = Render<UserDashboardsPage>(p => p.Add(x => x.SolutionId, "demo"));
 
         cut.FindAll("tbody tr").Single(x => x.TextContent.Contains("Sales overview")).Click();
         Assert.Equal(["Text", "Chart", "Business Entity"], cut.FindAll(".preview-container .header-name").Select(x => x.TextContent));

@@ -1,9 +1,7 @@
 using AngleSharp.Dom;
 using Bunit;
 using Microsoft.AspNetCore.Components;
-using Microsoft.Extensions.DependencyInjection;
 using Silver.Models.Dashboard.Grid;
-using Silver.Services;
 using Syncfusion.Blazor.Inputs;
 using Xunit;
 
@@ -15,8 +13,6 @@ namespace Silver.Blazor.Editor.Tests;
 public class DashboardRuleTests : EditorTest
 {
     private static string StoredId(bool user) => user ? "ud-sales" : "bd-customer";
-
-    private GridLayoutModel Layout(bool user) => Layouts(user, Configurations).Single(x => x.Id == StoredId(user));
 
     /// <summary>
     /// The toolbar cell of the 1-based column or row.
@@ -35,7 +31,7 @@ public class DashboardRuleTests : EditorTest
     public void Added_track_goes_before_the_clicked_one_and_shifts_the_items_at_or_after_it(bool user, bool column, int order)
     {
         var cut = RenderDashboard(user, StoredId(user));
-        var layout = Layout(user);
+        var layout = Edited(cut);
         var tracks = column ? layout.Columns : layout.Rows;
         var clicked = tracks[order - 1];
         var expected = layout.LayoutItems.Select(x => Span(x, column)).Select(x => x.Item1 >= order ? (x.Item1 + 1, x.Item2 + 1) : x).ToList();
@@ -56,7 +52,7 @@ public class DashboardRuleTests : EditorTest
     public void Delete_removes_the_track_at_its_1_based_order_and_never_the_last(bool user, bool column, int order)
     {
         var cut = RenderDashboard(user, StoredId(user));
-        var tracks = column ? Layout(user).Columns : Layout(user).Rows;
+        var tracks = column ? Edited(cut).Columns : Edited(cut).Rows;
         var kept = tracks.Where((_, i) => i != order - 1).ToList();
 
         ToolCell(cut, column, order).QuerySelector(".fa-trash").ParentElement.Click();
@@ -85,8 +81,7 @@ public class DashboardRuleTests : EditorTest
     [InlineData(true)]
     public void Saving_again_under_the_same_id_keeps_the_position(bool user)
     {
-        Layouts(user, Configurations).Add(new GridLayoutModel(true) { LayoutName = "Second" });
-        Services.GetRequiredService<ISolutionService>().SaveSolutionConfigurations(Solution);
+        Store(x => Layouts(user, x).Add(new GridLayoutModel(true) { LayoutName = "Second" }));
         var cut = RenderDashboard(user, StoredId(user));
         cut.FindComponent<SfTextBox>().Find("input").Input("Renamed");
         Button(cut, "Save").Click();

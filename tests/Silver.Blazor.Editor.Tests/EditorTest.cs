@@ -5,12 +5,9 @@ using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Silver.Blazor.Editor.Components.Pages;
 using Silver.Blazor.Editor.Components.Solution.Cards.Containers;
-using Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.BusinessEntityDashboard;
 using Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Grid;
-using Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.UserDashboard;
-using Silver.Blazor.Editor.Data;
-using Silver.Models.Dashboard.Grid;
 using Silver.Models;
+using Silver.Models.Dashboard.Grid;
 using Silver.Models.Template;
 using Silver.Services;
 using Syncfusion.Blazor.Navigations;
@@ -18,8 +15,8 @@ using Syncfusion.Blazor.Navigations;
 namespace Silver.Blazor.Editor.Tests;
 
 /// <summary>
-/// The program's services over a copy of the demo solution in a temporary folder, with the
-/// solution loaded as the pages load it.
+/// The program's services over a copy of the demo solution in a temporary folder; the pages
+/// open it and hand it to the first commit's components.
 /// </summary>
 public abstract class EditorTest : BunitContext
 {
@@ -36,58 +33,52 @@ public abstract class EditorTest : BunitContext
         JSInterop.Mode = JSRuntimeMode.Loose;
         Services.AddSingleton(configuration);
         Services.AddSilverEditor();
-        Solution = Services.GetRequiredService<ISolutionService>().GetSolution("demo");
     }
 
-    protected Solution Solution { get; }
-
-    protected SolutionConfigurations Configurations => Solution.SolutionConfigurations;
+    protected NavigationManager Navigation => Services.GetRequiredService<NavigationManager>();
 
     /// <summary>
     /// What the store holds, read through a fresh service.
     /// </summary>
     protected SolutionConfigurations Stored() => new SolutionService(configuration).GetSolution("demo").SolutionConfigurations;
 
-    protected BeCard Card(string name) => Configurations.BusinessEntityCards.Single(x => x.Name == name);
-
     /// <summary>
-    /// The card designer as the cards page shows it: Add/Update stores the card and saves.
+    /// Changes the stored solution before a page opens it.
     /// </summary>
-    protected IRenderedComponent<CardEditComponent> RenderCard(BeCard card) => Render<CardEditComponent>(p => p
-        .AddCascadingValue(Solution)
-        .AddCascadingValue("SolutionConfigurations", Configurations)
-        .Add(x => x.SelectedCard, card)
-        .Add(x => x.OnCardUpsert, Upsert));
-
-    private void Upsert(BeCard card)
+    protected void Store(Action<SolutionConfigurations> change)
     {
-        var cards = Configurations.BusinessEntityCards;
-        var index = cards.FindIndex(x => x.ControlId == card.ControlId);
-        if (index >= 0) cards[index] = card; else cards.Add(card);
-        Services.GetRequiredService<ISolutionService>().SaveSolutionConfigurations(Solution);
+        var service = new SolutionService(configuration);
+        var solution = service.GetSolution("demo");
+        change(solution.SolutionConfigurations);
+        service.SaveSolutionConfigurations(solution);
     }
 
-    protected NavigationManager Navigation => Services.GetRequiredService<NavigationManager>();
+    /// <summary>
+    /// The cards page on the stored card with this id, or on a new card; its card designer.
+    /// </summary>
+    protected IRenderedComponent<CardEditComponent> RenderCard(int? id) => RenderCardsPage(id).FindComponent<CardEditComponent>();
+
+    protected IRenderedComponent<CardsPage> RenderCardsPage(int? id)
+    {
+        var page = Render<CardsPage>(p => p.Add(x => x.SolutionId, "demo").Add(x => x.CardId, id == null ? null : Id(id.Value)));
+        if (id == null) Button(page, "New card").Click();
+        return page;
+    }
 
     protected static List<GridLayoutModel> Layouts(bool user, SolutionConfigurations configurations) =>
         user ? configurations.UserDashboardLayouts : configurations.BusinessEntityGridLayouts;
 
     /// <summary>
-    /// A dashboard editor as its page shows it: the stored layout with this id, or a new one.
+    /// The page of the user or business-entity dashboard with this id (stored or new).
     /// </summary>
-    protected IRenderedComponent<IComponent> RenderDashboard(bool user, string id)
-    {
-        var layout = DashboardLayouts.StoredOrNew(Layouts(user, Configurations), id);
-        var state = new GridEditState(layout);
-        if (user)
-        {
-            return Render<UserDashboardEditorComponent>(p => p.AddCascadingValue(Solution)
-                .Add(x => x.UserGridLayout, layout).Add(x => x.GridEditState, state));
-        }
-        return Render<BusinessEntityGridEditorComponent>(p => p.AddCascadingValue(Solution)
-            .Add(x => x.GridLayout, layout).Add(x => x.GridEditState, state)
-            .Add(x => x.BSEList, Configurations.BusinessEntities.Select(x => x.Name).ToList()));
-    }
+    protected IRenderedComponent<IComponent> RenderDashboard(bool user, string id) => user
+        ? Render<UserDashboardPage>(p => p.Add(x => x.SolutionId, "demo").Add(x => x.Id, id))
+        : Render<BusinessDashboardPage>(p => p.Add(x => x.SolutionId, "demo").Add(x => x.Id, id));
+
+    /// <summary>
+    /// The layout the dashboard editor edits.
+    /// </summary>
+    protected static GridLayoutModel Edited(IRenderedComponent<IComponent> cut) => cut.FindComponent<MeshCells>().Instance.GridEditState.GridLayout;
 
     protected static IRenderedComponent<LayoutItemComponent> Tile(IRenderedComponent<IComponent> cut, string id) =>
         cut.FindComponents<LayoutItemComponent>().Single(x => x.Instance.Layout.Id == id);

@@ -22,17 +22,20 @@ public class SolutionStoreTests : EditorTest
     [Fact]
     public void Saved_cards_and_grid_items_are_read_back_with_their_concrete_types()
     {
+        var service = Services.GetRequiredService<ISolutionService>();
+        var solution = service.GetSolution("demo");
+        var configurations = solution.SolutionConfigurations;
         var card = new BeCard { Name = "Every control", Controls = [.. Every(typeof(ICardControl)).Cast<ICardControl>()] };
         card.Controls.Add(new TabsContainer(true));
         card.Controls.Add(new SplitterContainer(true));
-        Configurations.BusinessEntityCards.Add(card);
+        configurations.BusinessEntityCards.Add(card);
         var layout = new GridLayoutModel(true) { LayoutName = "Every tile", LayoutItems = [.. Every(typeof(IGridBaseLayoutItem)).Cast<IGridBaseLayoutItem>()] };
-        Configurations.UserDashboardLayouts.Add(layout);
-        Services.GetRequiredService<ISolutionService>().SaveSolutionConfigurations(Solution);
+        configurations.UserDashboardLayouts.Add(layout);
+        service.SaveSolutionConfigurations(solution);
 
         var stored = Stored();
-        Assert.Equal(Configurations.BusinessEntityCards.SelectMany(Types), stored.BusinessEntityCards.SelectMany(Types));
+        Assert.Equal(configurations.BusinessEntityCards.SelectMany(Types), stored.BusinessEntityCards.SelectMany(Types));
         Assert.Equal(layout.LayoutItems.Select(x => x.GetType()), stored.UserDashboardLayouts.Last().LayoutItems.Select(x => x.GetType()));
-        Assert.Equal(Configurations.BusinessEntityGridLayouts[0].LayoutItems.Select(x => x.GetType()), stored.BusinessEntityGridLayouts[0].LayoutItems.Select(x => x.GetType()));
+        Assert.Equal(configurations.BusinessEntityGridLayouts[0].LayoutItems.Select(x => x.GetType()), stored.BusinessEntityGridLayouts[0].LayoutItems.Select(x => x.GetType()));
     }
 }
