@@ -108,7 +108,7 @@ public class CardDesignerJobTests : EditorTest
     [InlineData(20, "Include Edit buttons")]
     [InlineData(13, "Orientation")]
     [InlineData(17, "Customer since the first order.")]
-    [InlineData(2, "value=\"gap-3\"", Skip = "product fault: a click on a nested container selects the root card (CardContainerComponent.razor writes @onclick:stoppropagation, not :stopPropagation)")]
+    [InlineData(2, "value=\"gap-3\"")]
     public void Job06_settings_column_shows_the_panel_of_the_clicked_element(int id, string shown)
     {
         var cut = RenderCard(1);
@@ -170,7 +170,7 @@ public class CardDesignerJobTests : EditorTest
         Assert.Equal(["Details", "Orders", "Tab"], ById(cut, Id(6)).QuerySelectorAll(".sfs-tab-head").Select(x => x.TextContent.Trim()));
     }
 
-    [Fact(Skip = "product fault: the cards page does not re-render its card tree (CardListViewComponent) when the card changes (Decision 12), so an element dragged from the tree into a designer container still shows under its old parent in the tree")]
+    [Fact]
     public void Job10_tree_selects_folds_and_drags_elements_into_the_designer()
     {
         var page = RenderCardsPage(1);

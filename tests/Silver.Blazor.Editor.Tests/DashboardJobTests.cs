@@ -87,7 +87,7 @@ public class DashboardJobTests : EditorTest
         Assert.Equal(["Sales", "Orders"], stored.ChartSeries);
     }
 
-    [Theory(Skip = "product fault: UserDashboardPage and BusinessDashboardPage hand the editor the layout object held in the solution (DashboardLayouts.StoredOrNew); Save As renames and re-ids that object and adds it again, so the original is lost and the copy is stored twice")]
+    [Theory]
     [InlineData(true, "ud-sales", "Sales overview", "UserDashboard")]
     [InlineData(false, "bd-customer", "Customer dashboard", "BusinessDashboard")]
     public void Job16_save_as_stores_a_copy_under_a_new_id_and_opens_it(bool user, string id, string name, string route)
