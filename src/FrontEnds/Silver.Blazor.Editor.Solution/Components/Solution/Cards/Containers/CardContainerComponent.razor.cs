@@ -294,6 +294,7 @@ public partial class CardContainerComponent : SilverSolutionComponentBase, IDisp
 
     private async Task Dropped(DragEventArgs args)
     {
+        isDragOver = false;
         if (Container.AllowDrop)
         {
             // When AllowDrop is false the drop is ignored and DraggedItem is left for CancelDrag
