@@ -13,7 +13,7 @@ export function menu(key, selector, callback) {
             for (const [s, r] of menus.values()) {
                 if (s[0] == '#' ? el.id == s.slice(1) : el.matches(s)) {
                     e.preventDefault();
-                    r.invokeMethodAsync('Call', [e.clientX, e.clientY]);
+                    r.invokeMethodAsync('Call', [e.clientX, e.clientY, window.innerHeight]);
                     return;
                 }
             }
