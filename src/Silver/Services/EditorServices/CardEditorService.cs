@@ -28,10 +28,8 @@ public class CardEditorService : ICardEditorService
         {
             OnEditCardDeselect?.Invoke(previous.ControlId.ToString());
         }
-        if (control != null)
-        {
-            OnEditCardControlSelect?.Invoke(control.ControlId);
-        }
+        // A cleared selection is raised with Guid.Empty, so the settings column empties too.
+        OnEditCardControlSelect?.Invoke(control?.ControlId ?? Guid.Empty);
     }
 
     public void CopyItem(ICardControl item, ICardContainer parent)
