@@ -114,7 +114,7 @@ public abstract class EditorTest : BunitContext
     /// </summary>
     protected void ChooseMenuItem(IRenderedComponent<IComponent> cut, string id, string text)
     {
-        CallBack(cut, "menu", x => (string)x[1] == "#" + id, 10, 10);
+        CallBack(cut, "menu", x => (string)x[1] == "#" + id, 10, 10, 800);
         var menu = cut.FindComponents<SfContextMenu<MenuItem>>().Single(x => x.Instance.Target == "#" + id);
         menu.FindAll("ul.sfs-menu li").First(x => ItemText(x) == text).Click();
     }
