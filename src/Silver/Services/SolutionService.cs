@@ -16,15 +16,14 @@ public class SolutionService : ISolutionService
 {
     /// <summary>
     /// Keeps concrete types of cards, grid items and actions through "$type" names; enums are
-    /// written by name. Values a new object starts with are left out, and loading builds every
-    /// written object anew (Replace), so a left-out value comes back as that new object's.
+    /// written by name. Loading builds every written object anew (Replace), so what a constructor
+    /// starts with is not added to twice.
     /// </summary>
     public static readonly JsonSerializerSettings JsonSettings = new()
     {
         TypeNameHandling = TypeNameHandling.Auto,
         Formatting = Formatting.Indented,
         ObjectCreationHandling = ObjectCreationHandling.Replace,
-        ContractResolver = CompactContractResolver.Instance,
         Converters = { new StringEnumConverter() }
     };
 
