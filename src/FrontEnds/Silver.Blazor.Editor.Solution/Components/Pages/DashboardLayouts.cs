@@ -1,16 +1,26 @@
+using Newtonsoft.Json;
 using Silver.Models.Dashboard.Grid;
 using Silver.Models.Template;
+using Silver.Services;
 
 namespace Silver.Blazor.Editor.Components.Pages;
 
 public static class DashboardLayouts
 {
     /// <summary>
-    /// The stored layout with this id, or a new one under it with one column and one row.
+    /// A copy of the stored layout with this id (the editor's Save As renames and re-ids the
+    /// layout it edits, which must leave the stored one as it was), or a new one under it with one
+    /// column and one row.
     /// </summary>
     public static GridLayoutModel StoredOrNew(List<GridLayoutModel> layouts, string id)
     {
-        return layouts?.FirstOrDefault(x => x.Id == id) ?? new GridLayoutModel
+        var stored = layouts?.FirstOrDefault(x => x.Id == id);
+        if (stored != null)
+        {
+            var json = JsonConvert.SerializeObject(stored, SolutionService.JsonSettings);
+            return JsonConvert.DeserializeObject<GridLayoutModel>(json, SolutionService.JsonSettings);
+        }
+        return new GridLayoutModel
         {
             Id = id,
             Columns = [NewTrack()],
