@@ -16,8 +16,8 @@ public interface ISolutionService
     IEnumerable<Solution> GetSolutions();
 
     /// <summary>
-    /// Reads the solution with this id from its file (the file named id.json, or else the file
-    /// whose Configuration.ID is id) and makes it the current solution; null when there is none.
+    /// Reads the solution with this id from its file (id.json) and makes it the current solution;
+    /// null when there is none.
     /// </summary>
     Solution GetSolution(string id);
 
