@@ -1,7 +1,11 @@
 using Bunit;
+using Microsoft.Extensions.DependencyInjection;
+using Silver.Blazor.Editor.Components.General.Dropdowns;
 using Silver.Blazor.Editor.Components.Solution.BusinessEntityComp;
 using Silver.Blazor.Editor.Components.Solution.Cards.Containers;
 using Silver.Models.Template;
+using Silver.Services.EditorServices;
+using Syncfusion.Blazor.Layouts;
 using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.Popups;
 using Xunit;
@@ -78,6 +82,59 @@ public class CardDesignerRuleTests : EditorTest
 
         var shown = cut.FindAll("small.text-danger").Where(x => !x.ClassList.Contains("invisible")).Select(x => x.TextContent).Where(x => x != "");
         Assert.Equal([message], shown.Distinct());
+        Assert.DoesNotContain(cut.FindAll("small.text-danger"), x => !x.ClassList.Contains("invisible") && x.TextContent == "");
         Assert.Equal(2, Stored().BusinessEntityCards.Count);
+    }
+
+    [Fact]
+    public void Picked_controller_is_loaded_and_kept_after_a_reload()
+    {
+        var cut = RenderCard(1);
+        cut.FindComponent<ControllerDropDownComponent>().Find("select").Change("CustomerAdminController");
+        ChooseMenuItem(cut, Id(18), "Add Control");
+        Assert.Empty(cut.FindAll("button[title='Add Sub Controller']"));
+        Button(cut, "Update").Click();
+
+        var reloaded = RenderCard(1);
+        Assert.Equal("CustomerAdminController", reloaded.Instance.SelectedCard.ControllerName);
+        Assert.DoesNotContain("Discard", reloaded.Markup);
+    }
+
+    [Fact]
+    public void Discard_of_a_new_card_gives_a_blank_card_and_clears_the_selection()
+    {
+        var page = RenderCardsPage(1);
+        ById(page.FindComponent<CardEditComponent>(), Id(5)).Click();
+        Button(page, "New card").Click();
+        page.FindComponent<SfTextBox>().Find("input").Input("Fresh");
+        Button(page, "Discard").Click();
+
+        Assert.Null(page.FindComponent<CardEditComponent>().Instance.SelectedCard.Name);
+        Assert.Null(Services.GetRequiredService<ICardEditorService>().EditCard);
+    }
+
+    [Fact]
+    public void Splitter_is_dragged_into_a_container_and_shows_its_stored_sizes()
+    {
+        Store(x => ((ICardContainer)x.BusinessEntityCards[0].Controls[2]).Controls.Cast<SplitterSideContainer>().First().Size.Value = 69);
+        var cut = RenderCard(1);
+        Assert.Contains("flex:0 1 69%", cut.FindComponents<SfSplitter>().Single(x => x.Instance.ID == Id(13)).Markup);
+
+        ById(cut, Id(13)).ParentElement.DragStart();
+        ById(cut, Id(18)).Drop();
+        Assert.NotNull(ById(cut, Id(18)).QuerySelector($"[id='{Id(13)}']"));
+    }
+
+    [Fact]
+    public void Placeholder_inside_a_link_container_offers_no_link_container()
+    {
+        var cut = RenderCard(1);
+        ChooseMenuItem(cut, Id(18), "Add Control");
+        Assert.Single(cut.FindAll("button[title='Add Link container']")).Click();
+        var link = Buttons(cut).Controls.Last().ControlId.ToString();
+        ChooseMenuItem(cut, link, "Add Control");
+
+        Assert.NotEmpty(ById(cut, link).QuerySelectorAll("button[title='Add Silver Property']"));
+        Assert.Empty(ById(cut, link).QuerySelectorAll("button[title='Add Link container']"));
     }
 }

@@ -34,6 +34,9 @@ public partial class CardContainerComponent : SilverSolutionComponentBase, IDisp
 
     public ICardContainer RootContainer { get; set; }
 
+    [CascadingParameter(Name = "AllowLink")]
+    public bool AllowLink { get; set; } = true;
+
     [Parameter]
     public EventCallback OnRemove { get; set; }
 

@@ -103,12 +103,21 @@ public partial class CardEditComponent : SilverSolutionComponentBase, IDisposabl
 		{
             if (BeRelatedControllers.Count > 0)
             {
-                // Picking a controller always overwrites any ControllerName already on the card
-                // with the first matching controller.
-                SelectedCard.ControllerName = BeRelatedControllers.FirstOrDefault().Name;
+                // The card keeps its own controller when it serves this business entity; otherwise
+                // (a new card, or another business entity) the first matching controller is taken.
+                if (!BeRelatedControllers.Any(x => x.Name == SelectedCard.ControllerName))
+                    SelectedCard.ControllerName = BeRelatedControllers.FirstOrDefault().Name;
                 await SelectController(SelectedCard.ControllerName);
             }
         }
+    }
+
+    private async Task PickController(string controllerName)
+    {
+        SelectedCard.ControllerName = controllerName;
+        // A cleared picker only clears the name.
+        if (controllerName != null)
+            await SelectController(controllerName);
     }
 
     private async Task SelectController(string controllerName)

@@ -29,6 +29,7 @@ public class CardSplitterContainerComponent : SilverSolutionComponentBase, IDisp
         // Stops the click and drag start from reaching parent cards, so only this container
         // becomes selected and dragged.
         builder.AddEventStopPropagationAttribute(3, "onclick", true);
+        builder.AddAttribute(4, "ondragstart", EventCallback.Factory.Create<DragEventArgs>(this, DragStart));
         builder.AddEventStopPropagationAttribute(4, "ondragstart", true);
         builder.AddAttribute(5, "draggable", "true");
 
@@ -50,11 +51,11 @@ public class CardSplitterContainerComponent : SilverSolutionComponentBase, IDisp
                 // Separate regions give each pane its own sequence numbers, since RenderPane
                 // reuses the same numbers for both calls.
                 panesBuilder.OpenRegion(17);
-                RenderPane(panesBuilder, SideA, pane => SideAPane = pane);
+                RenderPane(panesBuilder, SideA, pane => FillWithStyles(SideAPane = pane, SideA));
                 panesBuilder.CloseRegion();
 
                 panesBuilder.OpenRegion(18);
-                RenderPane(panesBuilder, SideB, pane => SideBPane = pane);
+                RenderPane(panesBuilder, SideB, pane => FillWithStyles(SideBPane = pane, SideB));
                 panesBuilder.CloseRegion();
             }));
             splitterBuilder.CloseComponent();
@@ -134,12 +135,19 @@ public class CardSplitterContainerComponent : SilverSolutionComponentBase, IDisp
         SideB = SplitterContainer.Controls[1] as SplitterSideContainer;
 
         // The pane references are captured during rendering, so they are still null on the first
-        // parameter pass and stored sizes reach the panes only on later passes.
+        // parameter pass; the capture itself gives the new panes their stored sizes.
         if (SideAPane != null)
             FillWithStyles(SideAPane, SideA);
 
         if (SideBPane != null)
             FillWithStyles(SideBPane, SideB);
+    }
+
+    private void DragStart()
+    {
+        cardEs.DraggedItem = SplitterContainer;
+        // As for any container, the dragged subtree refuses drops so it cannot move into itself.
+        cardEs.SetAllowDropDeep(SplitterContainer, false);
     }
 
     private string GetSplitterClass()
