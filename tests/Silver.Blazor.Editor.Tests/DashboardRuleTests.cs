@@ -1,6 +1,9 @@
 using AngleSharp.Dom;
 using Bunit;
 using Microsoft.AspNetCore.Components;
+using Silver.Blazor.Components.General.Dashboard;
+using Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Grid;
+using Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Grid.EditPopups.Charts;
 using Silver.Models.Dashboard.Grid;
 using Syncfusion.Blazor.Inputs;
 using Xunit;
@@ -8,7 +11,7 @@ using Xunit;
 namespace Silver.Blazor.Editor.Tests;
 
 /// <summary>
-/// Both dashboard editors: track insert and delete, and the save rules.
+/// Both dashboard editors: track insert and delete, the palette, tile editors, and the save rules.
 /// </summary>
 public class DashboardRuleTests : EditorTest
 {
@@ -59,6 +62,81 @@ public class DashboardRuleTests : EditorTest
 
         Assert.Equal(kept, tracks);
         Assert.Equal(tracks.Count > 1, ToolCell(cut, column, 1).QuerySelector(".fa-trash") != null);
+    }
+
+    [Theory]
+    [InlineData(false, true, 2, "1-3 1-2 2-3 2-3")]
+    [InlineData(false, false, 1, "1-2 1-3 1-2 2-3")]
+    [InlineData(true, true, 1, "1-2 1-2 1-2")]
+    [InlineData(true, false, 1, "1-2 1-2 1-2")]
+    public void Delete_moves_back_each_item_edge_after_the_track_and_keeps_one_track(bool user, bool column, int order, string spans)
+    {
+        var cut = RenderDashboard(user, StoredId(user));
+        ToolCell(cut, column, order).QuerySelector(".fa-trash").ParentElement.Click();
+
+        Assert.Equal(spans, string.Join(" ", Edited(cut).LayoutItems.Select(x => Span(x, column)).Select(x => $"{x.Item1}-{x.Item2}")));
+    }
+
+    [Theory]
+    [InlineData(false, "TEXT", "Text")]
+    [InlineData(true, "chart", "Chart,Accumulation Chart,Advance Chart")]
+    public void Palette_search_shows_only_the_tiles_whose_text_holds_it(bool user, string search, string shown)
+    {
+        var cut = RenderDashboard(user, StoredId(user));
+        cut.Find(".search-bar input").Input(search);
+
+        Assert.Equal(shown.Split(','), cut.FindAll(".layout-items .layout-item").Select(x => x.TextContent));
+    }
+
+    [Fact]
+    public void Business_entity_list_controller_pick_offers_that_controllers_lists_and_clears_the_list()
+    {
+        var cut = RenderDashboard(false, "bd-customer");
+        var tile = Tile(cut, "item-orders");
+        tile.Find("button.btn-success").Click();
+        tile.Find(".sfs-dialog select").Change("OrderController");
+
+        Assert.Equal(["Select a list", "OrderLines"], tile.FindAll(".sfs-dialog select")[1].Children.Select(x => x.TextContent));
+        Button(tile, "Save").Click();
+        Button(cut, "Save").Click();
+        var stored = (GridBusinessEntityList)Stored().BusinessEntityGridLayouts[0].LayoutItems.Single(x => x.Id == "item-orders");
+        Assert.Equal(("OrderController", null), (stored.ControllerName, stored.BusinessEntityListName));
+    }
+
+    /// <summary>
+    /// The edit dialog of an advance chart tile, with a method and the legend shown, on the user dashboard.
+    /// </summary>
+    private IRenderedComponent<LayoutItemComponent> AdvanceChart()
+    {
+        Store(x => x.UserDashboardLayouts[0].LayoutItems.Add(new GridAdvanceChartItem { Id = "item-advance", ShowLegend = true, SourceMethodAction = new() { MethodId = "m-customer-stats" } }));
+        var chart = Tile(RenderDashboard(true, "ud-sales"), "item-advance");
+        chart.Find("button.btn-success").Click();
+        return chart;
+    }
+
+    [Fact]
+    public void Advance_chart_preview_follows_the_x_axis_and_the_palette_swatches_by_position()
+    {
+        var chart = AdvanceChart();
+        chart.FindComponent<AxisEditor>().Find("select").Change("2");
+        Assert.Contains("(DateTime)", chart.FindComponent<ChartFrame>().Markup);
+
+        Button(chart, "Add Color").Click();
+        Button(chart, "Add Color").Click();
+        chart.FindAll(".advance-chart-palette-item input")[1].Change("#ff0000");
+        Button(chart, "Remove").Click();
+
+        Assert.Equal(["#ff0000"], chart.FindAll(".advance-chart-palette-item input").Select(x => x.GetAttribute("value")));
+        Assert.Equal(["#ff0000"], chart.FindComponent<ChartFrame>().FindAll("span[title]").Select(x => x.GetAttribute("title")));
+    }
+
+    [Fact]
+    public void Advance_chart_series_name_reaches_the_preview_legend()
+    {
+        var chart = AdvanceChart();
+        chart.FindComponent<SerieEditor>().Find("input").Change("Revenue");
+
+        Assert.Contains("Revenue (Column)", chart.FindComponent<ChartFrame>().Markup);
     }
 
     [Theory]

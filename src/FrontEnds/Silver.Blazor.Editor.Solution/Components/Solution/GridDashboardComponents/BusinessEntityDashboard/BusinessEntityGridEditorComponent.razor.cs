@@ -247,10 +247,21 @@ namespace Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Busin
             if (isRow)
             {
                 GridEditState.GridLayout.Columns.RemoveAt(index - 1);
+                // the reverse of GridUpdated: each edge after the deleted track moves back, and an item keeps one track
+                foreach (var item in GridEditState.GridLayout.LayoutItems)
+                {
+                    item.ColumnStart -= item.ColumnStart > index ? 1 : 0;
+                    item.ColumnEnd -= item.ColumnEnd > Math.Max(index, item.ColumnStart + 1) ? 1 : 0;
+                }
             }
             else
             {
                 GridEditState.GridLayout.Rows.RemoveAt(index - 1);
+                foreach (var item in GridEditState.GridLayout.LayoutItems)
+                {
+                    item.RowStart -= item.RowStart > index ? 1 : 0;
+                    item.RowEnd -= item.RowEnd > Math.Max(index, item.RowStart + 1) ? 1 : 0;
+                }
             }
         }
         private void CancelClicked()

@@ -107,6 +107,11 @@ namespace Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Grid 
             __builder.AddComponentParameter(30, "ValueExpression", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Linq.Expressions.Expression<global::System.Func<string>>>((global::System.Linq.Expressions.Expression<global::System.Func<string>>)(() => this.searchItem)));
             __builder.CloseComponent();
             __builder.CloseElement();
+            // The box's text reaches every tile below as the cascaded "SearchItem".
+            __builder.OpenComponent<CascadingValue<string>>(143);
+            __builder.AddComponentParameter(144, "Name", (object)"SearchItem");
+            __builder.AddComponentParameter(145, "Value", (object)this.searchItem);
+            __builder.AddAttribute(146, "ChildContent", (RenderFragment)(__builder => {
             // The flag is read on every render, so changing it swaps the whole tile list.
             if (this.IsUserDashboard)
             {
@@ -274,6 +279,8 @@ namespace Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Grid 
                 __builder.CloseComponent();
                 __builder.CloseElement();
             }
+            }));
+            __builder.CloseComponent();
             __builder.CloseElement();
         }
 

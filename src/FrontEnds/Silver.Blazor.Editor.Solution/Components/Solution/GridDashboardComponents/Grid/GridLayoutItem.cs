@@ -13,7 +13,7 @@ namespace Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Grid 
     where TLayoutItem : IGridBaseLayoutItem 
     {
         /// <summary>
-        /// Cascaded by name; this component receives it but does not filter on it.
+        /// Cascaded by name; a tile whose text does not contain it (ignoring case) renders nothing.
         /// </summary>
         [CascadingParameter(Name = "SearchItem")] public string SearchItem { get; set; }
 
@@ -44,6 +44,10 @@ namespace Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Grid 
 
         protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
         {
+            if (!this.Content.Contains(this.SearchItem, StringComparison.OrdinalIgnoreCase))
+            {
+                return;
+            }
             __builder.OpenElement(0, "div");
             __builder.AddAttribute(1, "class", "layout-item " + this.CssClass);
             // Cancelling dragover marks the element as a valid drop target in the browser.

@@ -218,10 +218,21 @@ namespace Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.UserD
             {
                 // The index is 1-based here as well, and isRow again selects the columns list.
                 GridEditState.GridLayout.Columns.RemoveAt(index - 1);
+                // the reverse of GridUpdated: each edge after the deleted track moves back, and an item keeps one track
+                foreach (var layoutItem in GridEditState.GridLayout.LayoutItems)
+                {
+                    layoutItem.ColumnStart -= layoutItem.ColumnStart > index ? 1 : 0;
+                    layoutItem.ColumnEnd -= layoutItem.ColumnEnd > Math.Max(index, layoutItem.ColumnStart + 1) ? 1 : 0;
+                }
             }
             else
             {
                 GridEditState.GridLayout.Rows.RemoveAt(index - 1);
+                foreach (var layoutItem in GridEditState.GridLayout.LayoutItems)
+                {
+                    layoutItem.RowStart -= layoutItem.RowStart > index ? 1 : 0;
+                    layoutItem.RowEnd -= layoutItem.RowEnd > Math.Max(index, layoutItem.RowStart + 1) ? 1 : 0;
+                }
             }
         }
         private void CancelClicked()

@@ -22,8 +22,7 @@ namespace Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Grid.
         private ISilverControllerEditService silverControllerEs { get; set; }
 
         /// <summary>
-        /// Resolves the entity name once on init; changing the controller later does not re-run
-        /// this, so the list dropdown keeps the entity found here.
+        /// Resolves the entity name on init, and again on each controller pick (ControllerChanged).
         /// </summary>
         protected override void OnInitialized()
         {
@@ -41,6 +40,16 @@ namespace Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Grid.
             }
         }
 
+        /// <summary>
+        /// A pick finds that controller's business entity and clears the list name of the previous one.
+        /// </summary>
+        private void ControllerChanged(string value)
+        {
+            GridBusinessEntityList.ControllerName = value;
+            GridBusinessEntityList.BusinessEntityListName = null;
+            OnInitialized();
+        }
+
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             builder.OpenElement(0, "div");
@@ -51,7 +60,7 @@ namespace Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Grid.
             builder.AddAttribute(5, "class", "d-flex align-items-center");
             builder.OpenComponent<ControllerDropDownComponent>(6);
             builder.AddAttribute(7, "Value", GridBusinessEntityList.ControllerName);
-            builder.AddAttribute(8, "ValueChanged", EventCallback.Factory.Create<string>(this, value => GridBusinessEntityList.ControllerName = value));
+            builder.AddAttribute(8, "ValueChanged", EventCallback.Factory.Create<string>(this, ControllerChanged));
             builder.CloseComponent();
             builder.CloseElement();
             builder.CloseElement();
