@@ -3,9 +3,11 @@ using Microsoft.Extensions.DependencyInjection;
 using Silver.Blazor.Editor.Components.General.Dropdowns;
 using Silver.Blazor.Editor.Components.Solution.BusinessEntityComp;
 using Silver.Blazor.Editor.Components.Solution.Cards.Containers;
+using Silver.Blazor.Editor.Components.Solution.Cards.Controls;
 using Silver.Models.Template;
 using Silver.Services.EditorServices;
 using Syncfusion.Blazor.Layouts;
+using Syncfusion.Blazor.Navigations;
 using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.Popups;
 using Xunit;
@@ -136,5 +138,28 @@ public class CardDesignerRuleTests : EditorTest
 
         Assert.NotEmpty(ById(cut, link).QuerySelectorAll("button[title='Add Silver Property']"));
         Assert.Empty(ById(cut, link).QuerySelectorAll("button[title='Add Link container']"));
+    }
+
+    [Fact]
+    public void Entity_with_no_controller_leaves_the_card_no_controller_record_or_designer()
+    {
+        Store(x => x.BusinessEntities.Add(new() { Name = "Product" }));
+        var cut = RenderCard(1);
+        cut.FindComponent<BusinessEntityDropDownComponent>().Find("select").Change("Product");
+
+        Assert.Equal((null, null), (cut.Instance.SelectedCard.ControllerName, cut.Instance.SelectedCard.BusinessEntityId));
+        Assert.Contains("<i>(Shared)</i>", cut.Markup);
+        Assert.Empty(cut.FindComponents<CardContainerComponent>());
+    }
+
+    [Fact]
+    public void First_animation_choice_is_an_effect_the_tab_group_plays()
+    {
+        var cut = RenderCard(1);
+        ById(cut, Id(6)).ParentElement.Click();
+        cut.FindComponent<TabsEditColumn>().FindAll("select")[0].Change("0");
+
+        Assert.True(Enum.TryParse(((TabsContainer)cut.Instance.SelectedCard.Controls[1]).AnimationPreviousEffect, out AnimationEffect effect));
+        Assert.Equal(AnimationEffect.SlideLeftIn, effect);
     }
 }

@@ -94,6 +94,7 @@ public class DashboardJobTests : EditorTest
     {
         Navigation.NavigateTo($"/Editor/demo/{route}/{id}?returnurl=/Editor/demo");
         var cut = RenderDashboard(user, id);
+        Button(cut, "Save").Click();
         Button(cut, "Save As").Click();
         cut.Find(".sfs-dialog input").Input("Copy");
         cut.Find(".sfs-dialog .btn-primary").Click();
@@ -103,7 +104,7 @@ public class DashboardJobTests : EditorTest
         var copy = stored.Single(x => x.LayoutName == "Copy");
         Assert.NotEqual(id, copy.Id);
         Assert.Equal(stored.Single(x => x.Id == id).LayoutItems.Count, copy.LayoutItems.Count);
-        Assert.Equal($"http://localhost/Editor/demo/{route}/{copy.Id}?returnurl=/Editor/demo", Navigation.Uri);
+        Assert.Equal($"http://localhost/Editor/demo/{route}/{copy.Id}?returnurl=%2FEditor%2Fdemo", Navigation.Uri);
     }
 
     [Fact]

@@ -2,6 +2,7 @@ using AngleSharp.Dom;
 using Bunit;
 using Microsoft.AspNetCore.Components;
 using Silver.Blazor.Components.General.Dashboard;
+using Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.BusinessEntityDashboard;
 using Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Grid;
 using Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Grid.EditPopups.Charts;
 using Silver.Models.Dashboard.Grid;
@@ -180,5 +181,25 @@ public class DashboardRuleTests : EditorTest
 
         Assert.Contains("Name does exist", cut.Find(".sfs-dialog").TextContent);
         Assert.Equal([StoredId(user)], Layouts(user, Stored()).Select(x => x.Id));
+    }
+
+    [Fact]
+    public void Save_as_makes_the_first_layout_list_of_a_solution_that_has_none()
+    {
+        Store(x => x.BusinessEntityGridLayouts = null);
+        var cut = RenderDashboard(false, "new-dashboard");
+        Button(cut, "Save As").Click();
+        cut.Find(".sfs-dialog input").Input("Copy");
+        cut.Find(".sfs-dialog .btn-primary").Click();
+
+        Assert.Equal(["Copy"], Stored().BusinessEntityGridLayouts.Select(x => x.LayoutName));
+    }
+
+    [Fact]
+    public void Business_entity_editor_with_no_layout_draws_no_grid()
+    {
+        var cut = Render<BusinessEntityGridEditorComponent>();
+
+        Assert.Empty(cut.FindAll(".grid-layout"));
     }
 }

@@ -48,7 +48,7 @@ public enum OverflowMode { Scrollable, Popup }
 
 public enum ContentLoad { Dynamic }
 
-public enum AnimationEffect { None, SlidLeftIn, SlideRightIn, FadeIn, FadeOut, FadeZoomIn, FadeZoomOut, ZoomIn, ZoomOut }
+public enum AnimationEffect { None, SlideLeftIn, SlideRightIn, FadeIn, FadeOut, FadeZoomIn, FadeZoomOut, ZoomIn, ZoomOut }
 
 public class MenuEvents<TItem> : ComponentBase
 {

@@ -109,6 +109,16 @@ public partial class CardEditComponent : SilverSolutionComponentBase, IDisposabl
                     SelectedCard.ControllerName = BeRelatedControllers.FirstOrDefault().Name;
                 await SelectController(SelectedCard.ControllerName);
             }
+            else
+            {
+                // No controller serves this business entity: nothing of another entity's
+                // controller, its record or edit state stays on the card.
+                SelectedCard.ControllerName = null;
+                SelectedCard.BusinessEntityId = null;
+                SilverBc = null;
+                MainSbe = null;
+                SbeEditState = null;
+            }
         }
     }
 

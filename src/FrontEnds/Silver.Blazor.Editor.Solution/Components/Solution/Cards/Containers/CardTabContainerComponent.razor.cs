@@ -133,9 +133,9 @@ namespace Silver.Blazor.Editor.Components.Solution.Cards.Containers
             if (args.IsSwiped)
             {
                 args.Cancel = true;
+                // A cancelled swipe leaves the edit selection on the shown tab.
+                return;
             }
-            // The index is read even when a swipe is cancelled, so a swipe still changes the edit
-            // selection without changing the tab.
             cardEs.SelectEditCard((TabsContainer.Controls[args.SelectingIndex]));
         }
 

@@ -85,6 +85,10 @@ namespace Silver.Blazor.Editor.Components.Solution.Cards.Controls
                 // controller wins.
                 controller = controllers.FirstOrDefault(x => x.Name == RootContainer.ControllerName);
             }
+            else
+            {
+                controller = null;
+            }
         }
     }
 }

@@ -36,7 +36,7 @@ namespace Silver.Blazor.Editor.Components.Solution.Cards.Controls
         /// </summary>
         List<string> AnimationData = new List<string>()
         {
-            "SlidLeftIn",
+            "SlideLeftIn",
             "SlideRightIn",
             "FadeIn",
             "FadeOut",

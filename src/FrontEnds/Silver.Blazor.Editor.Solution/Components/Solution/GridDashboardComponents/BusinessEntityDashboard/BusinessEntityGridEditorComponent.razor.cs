@@ -72,6 +72,8 @@ namespace Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Busin
         protected override void OnParametersSet()
         {
             EnsureGridEditStateSubscription();
+            // With no layout nothing is drawn, so there is nothing to set.
+            if (GridEditState.GridLayout == null) return;
             GridEditState.GridLayout.RowGaps ??= new();
             GridEditState.GridLayout.ColumnsGap ??= new();
             // The save-as name starts from the current layout name each time parameters are set.
@@ -275,7 +277,12 @@ namespace Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Busin
         private void SaveAsClicked()
         {
             var solutionConfiguration = solutionService.GetSolutionConfigurations(Solution);
-            if (solutionConfiguration.BusinessEntityGridLayouts.Any(x => x.LayoutName == newDashName))
+            solutionConfiguration.BusinessEntityGridLayouts ??= new();
+            if (string.IsNullOrEmpty(newDashName))
+            {
+                newDashError = "Name field is empty";
+            }
+            else if (solutionConfiguration.BusinessEntityGridLayouts.Any(x => x.LayoutName == newDashName))
             {
                 newDashError = "Name does exist";
             }
@@ -293,7 +300,7 @@ namespace Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Busin
                 newDashName = GridEditState.GridLayout.LayoutName;
                 // Opens the new copy in the editor by its new Id and passes the current return URL
                 // along, so Cancel there goes back to the same place.
-                navManager.NavigateTo($"/Editor/{Solution.Configuration.ID}/BusinessDashboard/{GridEditState.GridLayout.Id}?returnurl={navManager.GetReturnUrl()}");
+                navManager.NavigateTo($"/Editor/{Solution.Configuration.ID}/BusinessDashboard/{GridEditState.GridLayout.Id}?returnurl={System.Net.WebUtility.UrlEncode(navManager.GetReturnUrl())}");
             }
         }
 

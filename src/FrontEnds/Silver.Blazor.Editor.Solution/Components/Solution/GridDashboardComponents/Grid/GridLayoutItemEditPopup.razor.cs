@@ -336,15 +336,15 @@ public class GridLayoutItemEditPopup : SilverSolutionComponentBase
         var list = new List<MonacoSuggestionModel>();
         if (LayoutItem is GridSourceBaseItem gridSourceBase)
         {
-            // With no method chosen, only the cascaded suggestions are returned.
+            // With no method chosen, only the cascaded suggestions are returned, and no return
+            // variables.
+            methodAllReturnList = new();
             if (gridSourceBase.SourceMethodAction != null && gridSourceBase.SourceMethodAction.MethodId != null)
             {
                 // An unknown MethodId yields null, which the next check handles.
                 MethodAction action = actionService.GetMethodActions(Solution).FirstOrDefault(x => x.ActionId == gridSourceBase.SourceMethodAction.MethodId)!;
                 if (action is not null)
                 {
-                    // This is assigned only when the action is found. If the method is cleared or
-                    // no longer exists, the previous return list stays in place.
                     methodAllReturnList = action.ReturnVariablesMeta;
                     var suggestion = actionEditService.GetMethodReturnSuggestions(Solution, action);
                     list.AddRange(suggestion);

@@ -174,7 +174,7 @@ namespace Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Grid
             }
 
             builder.OpenElement(86, "div");
-            builder.AddAttribute(87, "class", "layout-item-container " + layoutTypeName);
+            builder.AddAttribute(87, "class", "layout-item-container " + layoutTypeName.Trim().Replace(" ", ""));
             builder.AddEventPreventDefaultAttribute(88, "ondrag", true);
             builder.AddEventPreventDefaultAttribute(89, "ondragenter", true);
             builder.AddEventPreventDefaultAttribute(90, "ondragleave", true);

@@ -157,8 +157,9 @@ public class ToolItemCell : SilverSolutionComponentBase
             dialogBuilder.AddMarkupContent(62, "\n    ");
 
             dialogBuilder.OpenComponent<DialogEvents>(63);
-            // Clears popup when the dialog starts closing, so a later edit can open it again.
-            dialogBuilder.AddAttribute(64, "OnClose", EventCallback.Factory.Create<BeforeCloseEventArgs>(this, () => popup = false));
+            // Clears popup when the dialog starts closing, so a later edit can open it again, and
+            // tells the parent, since the dialog has already changed the track in place.
+            dialogBuilder.AddAttribute(64, "OnClose", EventCallback.Factory.Create<BeforeCloseEventArgs>(this, () => { popup = false; return OnGridUpdate.InvokeAsync(new(GridTemplateModel, false)); }));
             dialogBuilder.CloseComponent();
             dialogBuilder.AddMarkupContent(65, "\n    ");
 

@@ -246,7 +246,11 @@ namespace Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.UserD
             solutionConfiguration.UserDashboardLayouts ??= [];
             // Unlike in SaveDashboard, no Id is excluded, so any existing name is rejected,
             // including this dashboard's own name.
-            if (solutionConfiguration.UserDashboardLayouts.Any(x => x.LayoutName == newDashName))
+            if (string.IsNullOrEmpty(newDashName))
+            {
+                newDashError = "Name field is empty";
+            }
+            else if (solutionConfiguration.UserDashboardLayouts.Any(x => x.LayoutName == newDashName))
             {
                 //Show Error
                 newDashError = "Name does exist";
@@ -264,7 +268,7 @@ namespace Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.UserD
                 newDashPopup = false;
                 newDashName = GridEditState.GridLayout.LayoutName;
                 // Opens the editor on the new copy and passes the current return URL along.
-                navManager.NavigateTo($"/Editor/{Solution.Configuration.ID}/UserDashboard/{GridEditState.GridLayout.Id}?returnurl={navManager.GetReturnUrl()}");
+                navManager.NavigateTo($"/Editor/{Solution.Configuration.ID}/UserDashboard/{GridEditState.GridLayout.Id}?returnurl={System.Net.WebUtility.UrlEncode(navManager.GetReturnUrl())}");
             }
         }
         private List<MonacoSuggestionModel> GetSuggestions()

@@ -53,13 +53,11 @@ namespace Silver.Blazor.Editor.Components.Solution.GridDashboardComponents.Grid.
         /// Creates the caller action on first selection and keeps any existing one, so only its
         /// MethodId is replaced.
         /// </summary>
-        private void SourceMethodSelected(MethodAction methodAction)
+        private async Task SourceMethodSelected(MethodAction methodAction)
         {
             SourceBaseItem.SourceMethodAction ??= new MethodCallerAction();
             SourceBaseItem.SourceMethodAction.MethodId = methodAction.ActionId;
-            // The returned task is not awaited, so the parent's handler may still be running when
-            // this method returns.
-            OnMethodSelected.InvokeAsync();
+            await OnMethodSelected.InvokeAsync();
         }
     }
 }

@@ -38,9 +38,9 @@ public class AxisEditor : SilverSolutionComponentBase
         builder.AddAttribute(10, "ChildContent", (RenderFragment)(childBuilder =>
         {
             childBuilder.OpenComponent<DropDownListEvents<string, string>>(11);
-            // Fires on each drop-down selection, separately from ValueChanged. Because the two
-            // callbacks are separate, the host may be notified before Axis.ValueType is updated.
-            childBuilder.AddComponentParameter(12, "OnValueSelect", EventCallback.Factory.Create<SelectEventArgs<string>>(this, () => OnValueChange.InvokeAsync()));
+            // Fires on each drop-down selection, separately from ValueChanged, which may come
+            // after it; the selected value is stored first, so the host reads the new one.
+            childBuilder.AddComponentParameter(12, "OnValueSelect", EventCallback.Factory.Create<SelectEventArgs<string>>(this, args => { Axis.ValueType = args.ItemData; return OnValueChange.InvokeAsync(); }));
             childBuilder.CloseComponent();
         }));
         builder.CloseComponent();
